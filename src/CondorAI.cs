@@ -145,7 +145,7 @@ public class CondorAI : MonoBehaviour, PlayerCollisionDelegate
     }
 
     void setPredictedPopsition (Vector3 position, Vector3 rawVelocity) {
-        float time = Vector3.Distance(position, this.player.transform.position) / this.chaseSpeedMulitplier;
+        float time = Vector3.Distance(position, this.transform.position) / this.chaseSpeedMulitplier;
 
         Vector3 predictedPosition = position + time * rawVelocity;
 

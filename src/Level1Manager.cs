@@ -23,7 +23,7 @@ public class Level1Manager : LevelManager
 
     public override void AddOBjective(string objective)
     {
-        
+        ObjectiveManager.AddObjective(objective);
     }
 
     private string controlScheme;

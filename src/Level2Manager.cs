@@ -77,7 +77,7 @@ public class Level2Manager : LevelManager
 
     public override void AddOBjective(string objective)
     {
-       
+        ObjectiveManager.AddObjective(objective);
     }
 
     /// <summary>

@@ -2,14 +2,14 @@
  * Enemy behaviour on a NavMeshAgent. The enemy patrols currentCheckPoints in a loop until a
  * collider whose rigidbody has PlayerObject enters its trigger. It then chases the player's
  * predicted position, and returns to the nearest checkpoint once the player is
- * playerDistanceChaseMax or more away. InnerColliderReporter calls collidedWithPlayer and
- * exitCollsionWithPlayer to toggle the attack animation. Die starts the dying animation, and the
- * object destroys itself once the Dead state plays.
+ * playerDistanceChaseMax or more away. InnerColliderReporter and the sword's SwordCollisionReporter
+ * call collidedWithPlayer and exitCollsionWithPlayer to toggle the attack animation. Die starts the
+ * dying animation, and the object destroys itself once the Dead state plays.
  */
 using UnityEngine;
 using UnityEngine.AI;
 [RequireComponent(typeof(Rigidbody))]
-public class MonsterAI : MonoBehaviour,  PlayerCollisionDelegate
+public class MonsterAI : MonoBehaviour,  PlayerCollisionDelegate, SwordCollisionDelegate
 {
     public enum AITargetState { Player, CheckPoint, };
     public AITargetState aiTargetState;
@@ -25,6 +25,7 @@ public class MonsterAI : MonoBehaviour,  PlayerCollisionDelegate
     public NavMeshAgent navMeshAgent;
     protected GameObject player;
     public InnerColliderReporter innerColliderReporter;
+    public SwordCollisionReporter swordCollisionReporter;
     // Start is called before the first frame update
     void Start()
     {
@@ -38,6 +39,7 @@ public class MonsterAI : MonoBehaviour,  PlayerCollisionDelegate
 
                 navMeshAgent.destination = this.currentCheckPoints [this.checkPointCounter].transform.position;
                 this.innerColliderReporter.playerCollisionDelegate = this;
+                this.swordCollisionReporter.swordCollisionDelegate = this;
 			}
 		} catch (System.Exception ) {
 		}
