@@ -171,8 +171,8 @@ public class Game
                 throw new ArgumentException(gameObject.name + " has no active collider");
             }
         }
-        first.SendMessage(message, kind == "trigger" ? secondCollider : new Collision(secondCollider, new[] { new ContactPoint(firstCollider, secondCollider) }));
-        second.SendMessage(message, kind == "trigger" ? firstCollider : new Collision(firstCollider, new[] { new ContactPoint(secondCollider, firstCollider) }));
+        first.SendMessage(message, kind == "trigger" ? secondCollider : new Collision(secondCollider, new[] { new ContactPoint(secondCollider) }));
+        second.SendMessage(message, kind == "trigger" ? firstCollider : new Collision(firstCollider, new[] { new ContactPoint(firstCollider) }));
     }
 
     void Wait(float seconds)

@@ -16,8 +16,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3

@@ -49,13 +49,8 @@ namespace UnityEngine
 
     public struct ContactPoint
     {
-        public ContactPoint(Collider thisCollider, Collider otherCollider)
-        {
-            this.thisCollider = thisCollider;
-            this.otherCollider = otherCollider;
-        }
+        public ContactPoint(Collider otherCollider) => this.otherCollider = otherCollider;
 
-        public Collider thisCollider { get; }
         public Collider otherCollider { get; }
     }
 
@@ -75,7 +70,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public Collider collider;
     }
 
     public static class Physics
@@ -114,7 +108,7 @@ namespace UnityEngine
                 if (enter <= exit && startsOutside && enter < nearest)
                 {
                     nearest = enter;
-                    hitInfo = new RaycastHit { point = start + direction * enter, collider = collider };
+                    hitInfo = new RaycastHit { point = start + direction * enter };
                 }
             }
             return nearest <= 1;
