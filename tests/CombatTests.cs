@@ -61,13 +61,16 @@ public class CombatTests
         Assert.True(agent.destination == Play.Object("CheckPoint1").transform.position);
 
         Transform player = Play.Object("Player").transform;
-        player.position = new Vector3(11, 1, 11);
-        Play.Run("wait 0.1");
-        player.position = new Vector3(12, 1, 11);
-        Play.Run("trigger enter Player Monster");
+        player.position = new Vector3(11, 1, 12);
+        for (int frame = 0; frame < 3; frame++)
+        {
+            player.position += new Vector3(0.02f, 0, 0);
+            Play.Run(frame < 2 ? "wait 0.02" : "trigger enter Player Monster");
+        }
         MonsterAI monster = Play.Get<MonsterAI>("Monster");
         Assert.Equal(MonsterAI.AITargetState.Player, monster.aiTargetState);
-        Assert.True(agent.destination.x > 12);
+        float leadTime = Vector3.Distance(player.position, agent.transform.position) / agent.speed;
+        Assert.Equal(player.position.x + leadTime, agent.destination.x, 1);
 
         Animator animator = Play.Get<Animator>("Monster");
         Play.Run("trigger enter Player MonsterInner");
@@ -103,13 +106,18 @@ public class CombatTests
         Assert.InRange(condor.position.x, -11f, -10f);
 
         Transform player = Play.Object("Player").transform;
-        player.position = new Vector3(-12, 1, 12);
-        Play.Run("trigger enter Player Condor", "wait 0.1");
+        player.position = new Vector3(-12, 3, 8);
+        for (int frame = 0; frame < 6; frame++)
+        {
+            player.position += new Vector3(0, 0, 0.4f);
+            Play.Run(frame < 5 ? "wait 0.02" : "trigger enter Player Condor");
+        }
         CondorAI condorAI = Play.Get<CondorAI>("Condor");
         Animator animator = Play.Get<Animator>("Condor");
         Assert.Equal(CondorAI.AITargetState.Player, condorAI.aiTargetState);
         Assert.True(animator.GetBool("ChasingPlayer"));
-        Assert.True(condor.position.y < 5);
+        // It heads for a point ahead of the running player, not for where the player stands.
+        Assert.True(condor.forward.z > 0.6f);
         Play.Run("trigger enter Player CondorInner");
         Assert.True(animator.GetBool("AttackingPlayer"));
 

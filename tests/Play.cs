@@ -14,29 +14,40 @@ public static class Play
 {
     static readonly Game game = new Game(false);
 
-    public static void Start(string level)
+    public static string Start(string level)
     {
         SceneManager.LoadScene("Menu");
-        Run(level == "Level-1" ? "click StartButton StartGame" : "click StartButton StartLevel2");
+        return Run(level == "Level-1" ? "click StartButton StartGame" : "click StartButton StartLevel2");
     }
 
     /// <summary>Runs the commands and returns all that the game printed meanwhile.</summary>
     public static string Run(params string[] commands)
+    {
+        return Output(() =>
+        {
+            foreach (string command in commands)
+            {
+                game.Run(command);
+            }
+        });
+    }
+
+    /// <summary>Returns all that the game printed while the action ran.</summary>
+    public static string Output(Action action)
     {
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
         try
         {
-            foreach (string command in commands)
-            {
-                game.Run(command);
-            }
+            action();
         }
         finally
         {
             Console.SetOut(console);
         }
+        // A script's exception is logged as the engine would; in a test it is a failure.
+        Assert.DoesNotContain("Error: ", output.ToString());
         return output.ToString();
     }
 
