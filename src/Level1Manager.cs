@@ -2,8 +2,8 @@
  * Level one's manager. It lists control tips for keyboard or gamepad, plus extra hints, in the
  * ObjectiveManager, and swaps the tip list when the Input System reports a different control
  * scheme. The constructor builds both tip lists before Unity calls Awake. Awake reads the current
- * scheme, posts the objective and subscribes to InputUser.onChange. UpdateHints clears the hints,
- * appends the current control tips and then re-adds every stored hint.
+ * scheme, posts the objective and subscribes to InputUser.onChange. UpdateHints clears the hints
+ * and control tips, appends the current control tips and then re-adds every stored hint.
  */
 using System.Collections;
 using UnityEngine;
@@ -73,6 +73,7 @@ public class Level1Manager : LevelManager
     void UpdateHints()
     {
         ObjectiveManager.ClearHints();
+        ObjectiveManager.ClearControls();
         foreach (string Control in Controls)
         {
             ObjectiveManager.AddControl(Control);

@@ -60,6 +60,7 @@ public class Level2Manager : LevelManager
     void UpdateHints()
     {
         ObjectiveManager.ClearHints();
+        ObjectiveManager.ClearControls();
         foreach (string Control in Controls)
         {
             ObjectiveManager.AddControl(Control);

@@ -221,9 +221,10 @@ namespace UnityEngine
 
         static void RunDueRoutines()
         {
-            foreach (Routine routine in routines.Where(r => r.due <= Time.time).ToList())
+            routines.RemoveAll(r => r.behaviour.destroyed || !scene.Contains(r.behaviour.gameObject));
+            foreach (Routine routine in routines.Where(r => r.due <= Time.time && Runs(r.behaviour)).ToList())
             {
-                if (routine.behaviour.destroyed || !scene.Contains(routine.behaviour.gameObject) || !Step(routine))
+                if (!Step(routine))
                 {
                     routines.Remove(routine);
                 }

@@ -31,6 +31,10 @@ public class LevelTests
         Assert.True(Play.Object("Coin1") == null);
         Play.Run("wait 2.1");
         Assert.Equal(0.3f, exit.localScale.x, 3);
+        Transform coin2 = Play.Object("Coin2").transform;
+        float spin = coin2.rotation.eulerAngles.z;
+        Play.Run("wait 0.2");
+        Assert.Equal((spin + 45) % 360, coin2.rotation.eulerAngles.z, 1);
         Play.Run("trigger enter Player Coin2", "trigger enter Player Coin3");
         Assert.DoesNotContain("Coins collected", Play.Run("wait 0.02"));
     }
@@ -74,8 +78,12 @@ public class LevelTests
         Play.Start("Level-1");
         Assert.Contains("Find an exit!", Play.Get<UnityEngine.UI.Text>("ObjectiveText").text);
         Assert.DoesNotContain("Left Stick", Play.Run("scheme Gamepad"));
-        Assert.Contains("Looking - Right Stick", Play.Run("PauseMenu"));
-        Assert.Contains("Walking - WASD", Play.Run("scheme Keyboard&Mouse"));
+        string gamepad = Play.Run("PauseMenu");
+        Assert.Contains("Looking - Right Stick", gamepad);
+        Assert.DoesNotContain("Walking - WASD", gamepad);
+        string keyboard = Play.Run("scheme Keyboard&Mouse");
+        Assert.Contains("Walking - WASD", keyboard);
+        Assert.DoesNotContain("Left Stick", keyboard);
         Assert.DoesNotContain("Controls", Play.Run("PauseMenu"));
         Assert.Contains("Turn the world to reach the ledge", Play.Run("trigger enter Player HintTrigger"));
         string objective = Play.Run("trigger enter Player ObjectiveTrigger");
