@@ -177,15 +177,17 @@ public class Game
 
     void Wait(float seconds)
     {
+        if (!realTime)
+        {
+            StandInLoop.RunSeconds(seconds);
+            return;
+        }
         Stopwatch clock = Stopwatch.StartNew();
         int frames = (int)Math.Round(seconds / StandInLoop.FrameTime);
         for (int frame = 1; frame <= frames; frame++)
         {
             StandInLoop.RunFrame();
-            if (realTime)
-            {
-                Thread.Sleep(Math.Max(0, (int)(frame * StandInLoop.FrameTime * 1000 - clock.ElapsedMilliseconds)));
-            }
+            Thread.Sleep(Math.Max(0, (int)(frame * StandInLoop.FrameTime * 1000 - clock.ElapsedMilliseconds)));
         }
     }
 

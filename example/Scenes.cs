@@ -73,14 +73,8 @@ public class Scenes
     void BuildLevel(Type levelManagerType, Type winButtonType)
     {
         GameObject menu = Add("CanvasMenu", Vector3.zero, typeof(CanvasGroup), typeof(GameStarter), typeof(GameQuitter));
-        CanvasGroup pauseMenu = menu.GetComponent<CanvasGroup>();
-        pauseMenu.alpha = 0;
-        pauseMenu.interactable = false;
-        pauseMenu.blocksRaycasts = false;
-        CanvasGroup winCanvas = Add("WinCanvas", Vector3.zero, typeof(CanvasGroup), winButtonType).GetComponent<CanvasGroup>();
-        winCanvas.alpha = 0;
-        winCanvas.interactable = false;
-        winCanvas.blocksRaycasts = false;
+        CanvasGroup pauseMenu = Hide(menu.GetComponent<CanvasGroup>());
+        CanvasGroup winCanvas = Hide(Add("WinCanvas", Vector3.zero, typeof(CanvasGroup), winButtonType).GetComponent<CanvasGroup>());
 
         ObjectiveManagerController objectives = Add("HUD", Vector3.zero, typeof(ObjectiveManagerController)).GetComponent<ObjectiveManagerController>();
         objectives.ObjectiveText = Add("ObjectiveText", Vector3.zero, typeof(Text)).GetComponent<Text>();
@@ -148,6 +142,14 @@ public class Scenes
 
         GameObject exit = AddBox("Exit", new Vector3(0, 1, 18), Vector3.one, "Untagged", typeof(ExitController), typeof(Win));
         exit.GetComponent<Win>().WinCanvas = winCanvas;
+    }
+
+    static CanvasGroup Hide(CanvasGroup canvas)
+    {
+        canvas.alpha = 0;
+        canvas.interactable = false;
+        canvas.blocksRaycasts = false;
+        return canvas;
     }
 
     GameObject AddFloor(string name, GameObject floors, Vector3 position, Vector3 scale, Floor.FloorIdentifier identifier)

@@ -60,7 +60,7 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object =>
-            StandInLoop.scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            StandInLoop.Active<T>().FirstOrDefault();
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

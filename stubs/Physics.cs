@@ -83,11 +83,10 @@ namespace UnityEngine
             hitInfo = default;
             float nearest = float.PositiveInfinity;
             Vector3 direction = end - start;
-            foreach (Collider collider in StandInLoop.scene.Where(o => o.activeInHierarchy && (layerMask & 1 << o.layer) != 0)
-                .SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled))
+            foreach (Collider collider in StandInLoop.Active<Collider>().Where(c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0))
             {
                 Vector3 center = collider.transform.position, half = collider.transform.lossyScale / 2;
-                float enter = 0, exit = 1;
+                float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
                 for (int axis = 0; axis < 3; axis++)
                 {
                     float origin = Axis(start, axis), step = Axis(direction, axis);
@@ -96,7 +95,7 @@ namespace UnityEngine
                     {
                         if (origin < low || origin > high)
                         {
-                            exit = -1;
+                            exit = float.NegativeInfinity;
                         }
                         continue;
                     }
@@ -104,8 +103,8 @@ namespace UnityEngine
                     enter = Math.Max(enter, Math.Min(t1, t2));
                     exit = Math.Min(exit, Math.Max(t1, t2));
                 }
-                bool startsOutside = !(enter == 0 && Inside(start, center, half));
-                if (enter <= exit && startsOutside && enter < nearest)
+                // A segment that starts inside the box enters it before 0, so it does not count.
+                if (enter <= exit && enter >= 0 && enter <= 1 && enter < nearest)
                 {
                     nearest = enter;
                     hitInfo = new RaycastHit { point = start + direction * enter };
@@ -115,9 +114,6 @@ namespace UnityEngine
         }
 
         static float Axis(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
-
-        static bool Inside(Vector3 point, Vector3 center, Vector3 half) =>
-            Math.Abs(point.x - center.x) < Math.Abs(half.x) && Math.Abs(point.y - center.y) < Math.Abs(half.y) && Math.Abs(point.z - center.z) < Math.Abs(half.z);
     }
 
     public struct LayerMask

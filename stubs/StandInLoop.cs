@@ -51,11 +51,11 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
-            foreach (MonoBehaviour behaviour in Live().Where(b => !b.awoken).ToList())
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>().Where(b => !b.awoken).ToList())
             {
                 Wake(behaviour);
             }
-            foreach (MonoBehaviour behaviour in Live().Where(b => !b.started && b.enabled).ToList())
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>().Where(b => !b.started && b.enabled).ToList())
             {
                 behaviour.started = true;
                 Call(behaviour, "Start");
@@ -64,7 +64,7 @@ namespace UnityEngine
             {
                 Time.deltaTime = FrameTime;
                 CallAll("FixedUpdate");
-                foreach (Rigidbody body in scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Rigidbody>().ToList())
+                foreach (Rigidbody body in Active<Rigidbody>().ToList())
                 {
                     body.Simulate();
                 }
@@ -72,7 +72,7 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             CallAll("Update");
-            foreach (AI.NavMeshAgent agent in scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<AI.NavMeshAgent>().Where(a => a.enabled).ToList())
+            foreach (AI.NavMeshAgent agent in Active<AI.NavMeshAgent>().Where(a => a.enabled).ToList())
             {
                 agent.Step();
             }
@@ -90,15 +90,16 @@ namespace UnityEngine
             pendingDestroys.Clear();
         }
 
-        static IEnumerable<MonoBehaviour> Live() =>
-            scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>();
+        /// <summary>The components of type T on the scene's active objects.</summary>
+        internal static IEnumerable<T> Active<T>() =>
+            scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
 
         static bool Runs(MonoBehaviour behaviour) =>
             !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy && scene.Contains(behaviour.gameObject);
 
         static void CallAll(string methodName)
         {
-            foreach (MonoBehaviour behaviour in Live().Where(b => b.started && b.enabled).ToList())
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>().Where(b => b.started).ToList())
             {
                 if (Runs(behaviour))
                 {
