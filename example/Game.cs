@@ -103,6 +103,12 @@ public class Game
             case "state":
                 Find(words[1]).GetComponent<Animator>().Play(string.Join(" ", words.Skip(2)));
                 break;
+            case "place":
+                Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
+                break;
+            case "show":
+                Console.WriteLine(Describe(words[1]));
+                break;
             default:
                 Input(words);
                 break;
@@ -116,6 +122,32 @@ public class Game
             throw new ArgumentException("no object named " + name);
         }
         return found;
+    }
+
+    /// <summary>What a player would see of the object: where it stands and how it is turned, its Animator, and for the camera whether the dino shows.</summary>
+    string Describe(string name)
+    {
+        if (Scenes.Objects.TryGetValue(name, out GameObject gone) && !gone)
+        {
+            return name + " is gone";
+        }
+        GameObject found = Find(name);
+        if (!found.activeInHierarchy)
+        {
+            return name + " is inactive";
+        }
+        string seen = name + " at " + found.transform.position + ", turned " + found.transform.rotation.eulerAngles;
+        Animator animator = found.GetComponent<Animator>();
+        if (animator != null)
+        {
+            seen += "; Animator " + StandInLoop.Describe(animator);
+        }
+        Camera camera = found.GetComponent<Camera>();
+        if (camera != null)
+        {
+            seen += (camera.cullingMask & 1 << LayerMask.NameToLayer("Player")) != 0 ? "; shows the Player layer" : "; hides the Player layer";
+        }
+        return seen;
     }
 
     static float Number(string word)

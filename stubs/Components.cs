@@ -18,8 +18,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        string state = "";
+        internal readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        internal string state = "";
         float enteredAt;
 
         public bool applyRootMotion;

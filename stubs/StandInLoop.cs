@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -40,6 +41,11 @@ namespace UnityEngine
             scene.Remove(gameObject);
             return gameObject;
         }
+
+        /// <summary>What the host shows of an Animator: the state it entered and the parameters set (the controller is art).</summary>
+        public static string Describe(Animator animator) =>
+            "state \"" + animator.state + "\"" + string.Concat(animator.parameters.OrderBy(p => p.Key)
+                .Select(p => ", " + p.Key + " " + (p.Value is float f ? f.ToString("F2", CultureInfo.InvariantCulture) : p.Value)));
 
         public static void RunSeconds(float seconds)
         {

@@ -61,16 +61,11 @@ public class CombatTests
         Assert.True(agent.destination == Play.Object("CheckPoint1").transform.position);
 
         Transform player = Play.Object("Player").transform;
-        player.position = new Vector3(11, 1, 12);
-        for (int frame = 0; frame < 3; frame++)
-        {
-            player.position += new Vector3(0.02f, 0, 0);
-            Play.Run(frame < 2 ? "wait 0.02" : "trigger enter Player Monster");
-        }
+        Play.Run("place Player 11 1 12", "trigger enter Player Monster", "place Player 11.02 1 12");
         MonsterAI monster = Play.Get<MonsterAI>("Monster");
         Assert.Equal(MonsterAI.AITargetState.Player, monster.aiTargetState);
         float leadTime = Vector3.Distance(player.position, agent.transform.position) / agent.speed;
-        Assert.Equal(player.position.x + leadTime, agent.destination.x, 1);
+        Assert.Equal(player.position.x + leadTime, agent.destination.x, 0.05f);
 
         Animator animator = Play.Get<Animator>("Monster");
         Play.Run("trigger enter Player MonsterInner");
@@ -78,8 +73,7 @@ public class CombatTests
         Play.Run("trigger exit Player MonsterInner");
         Assert.False(animator.GetBool("AttackingPlayer"));
 
-        player.position = new Vector3(30, 1, 30);
-        Play.Run("wait 0.1");
+        Play.Run("place Player 30 1 30", "wait 0.1");
         Assert.Equal(MonsterAI.AITargetState.CheckPoint, monster.aiTargetState);
         Assert.True(agent.destination == Play.Object("CheckPoint3").transform.position);
     }
@@ -105,13 +99,7 @@ public class CombatTests
         Play.Run("wait 0.5");
         Assert.InRange(condor.position.x, -11f, -10f);
 
-        Transform player = Play.Object("Player").transform;
-        player.position = new Vector3(-12, 3, 8);
-        for (int frame = 0; frame < 6; frame++)
-        {
-            player.position += new Vector3(0, 0, 0.4f);
-            Play.Run(frame < 5 ? "wait 0.02" : "trigger enter Player Condor");
-        }
+        Play.Run("place Player -12 3 8", "trigger enter Player Condor", "place Player -12 3 8.4");
         CondorAI condorAI = Play.Get<CondorAI>("Condor");
         Animator animator = Play.Get<Animator>("Condor");
         Assert.Equal(CondorAI.AITargetState.Player, condorAI.aiTargetState);
@@ -121,8 +109,7 @@ public class CombatTests
         Play.Run("trigger enter Player CondorInner");
         Assert.True(animator.GetBool("AttackingPlayer"));
 
-        player.position = new Vector3(20, 1, 20);
-        Play.Run("wait 0.1");
+        Play.Run("place Player 20 1 20", "wait 0.1");
         Assert.Equal(CondorAI.AITargetState.CheckPoint, condorAI.aiTargetState);
         Assert.False(animator.GetBool("ChasingPlayer"));
     }

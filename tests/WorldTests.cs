@@ -9,24 +9,19 @@ public class WorldTests
         Play.Start("Level-1");
         Transform camera = Play.Object("Camera").transform, player = Play.Object("Player").transform;
         Vector3 offset = camera.position - player.position;
-        player.position += new Vector3(1, 0, 0);
-        Play.Run("wait 0.02");
+        Play.Run("place Player 1 1 0");
         Assert.True(camera.position - player.position == offset);
 
-        Play.Run("Look 1 0", "wait 0.5", "Look 0 0");
+        // Orbited behind the Wall (x 14.5 to 15.5), the camera comes in to its face, held 3 above
+        // the floor, and so close that it hides the dino.
+        string pulledIn = Play.Run("place Player 13 1 0", "Look -1 0", "wait 1.8", "Look 0 0", "show Camera");
+        Assert.Contains("Camera at (14.50, 3.00, ", pulledIn);
+        Assert.Contains("hides the Player layer", pulledIn);
+
+        Play.Run("place Player 0 1 0");
         Vector3 orbited = camera.position - player.position;
         Assert.Equal(offset.magnitude, orbited.magnitude, 3);
         Assert.True(Vector3.Distance(orbited, offset) > 1);
-
-        Transform wall = Play.Object("Wall").transform;
-        wall.position = player.position + orbited * 0.15f;
-        wall.localScale = new Vector3(0.5f, 40, 0.5f);
-        Play.Run("wait 0.02");
-        Assert.True(Vector3.Distance(camera.position, player.position) < orbited.magnitude / 2);
-        Assert.Equal(3f, camera.position.y, 3);
-        Assert.Equal(0, Play.Get<Camera>("Camera").cullingMask & 1 << LayerMask.NameToLayer("Player"));
-        wall.position = new Vector3(0, -50, 0);
-        Play.Run("wait 0.02");
         Assert.Equal(-1, Play.Get<Camera>("Camera").cullingMask);
     }
 
