@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the player loop. StandInLoop is not a Unity name: it is the
-// stand-in's own handle that lets the host run frames and keep prefabs out of the scene. Time,
-// coroutines, Debug and Application are Unity's.
+// stand-in's own handle that lets the host run frames, keep prefabs out of the scene and read an
+// Animator's state. Time, coroutines, Debug and Application are Unity's.
 using System;
 using System.Collections;
 using System.Collections.Generic;
