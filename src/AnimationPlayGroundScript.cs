@@ -69,17 +69,15 @@ public class AnimationPlayGroundScript : MonoBehaviour
 
     /// <summary>
     /// Input x maps along local right and input y along local up; the Animator reads the combined
-    /// vector's world x and y.
+    /// vector's local x and y.
     /// </summary>
     void FixedUpdate()
     {
-        Vector3 move = transform.right * movementX;
-        Vector3 vert = transform.up * movementY;
+        Vector3 move = Vector3.right * movementX;
+        Vector3 vert = Vector3.up * movementY;
 
         Vector3 vel = vert + move;
 
-        // With no input the Animator parameters keep their last values, since nothing resets them
-        // here.
         if (vert != Vector3.zero || move != Vector3.zero)
         {
             if (touchingGround)
@@ -96,6 +94,12 @@ public class AnimationPlayGroundScript : MonoBehaviour
                 anim.SetFloat("vely", vel.y);
 
           }
+        }
+        else
+        {
+            // With no input the parameters drop to zero, so root motion stops.
+            anim.SetFloat("velx", 0);
+            anim.SetFloat("vely", 0);
         }
         
     }

@@ -42,8 +42,8 @@ public class CoinManager : MonoBehaviour
         this.coinsCollected++;
         LevelManager.IncrementPhaseThreeCoinCount();
         // The step is a fraction of the exit's starting size: with a starting scale of 1 and a
-        // step of 0.2, an exit at 0.1 targets 0.3.
-        targetScale = Exit.transform.localScale + this.scaleStep;
+        // step of 0.2, a target of 0.1 becomes 0.3.
+        targetScale = targetScale + this.scaleStep;
         timeElapsed = 0f;
     }
 

@@ -41,15 +41,15 @@ public class HiddenDoorController : MonoBehaviour
 
         if (this.IsOpen)
         {
-            // timeElapsed reaches 1 after SlideTime seconds (5 by default), and then Slerp lands
+            // timeElapsed reaches 1 after SlideTime seconds (5 by default), and then Lerp lands
             // the door on the target; because each step starts from the current position, the door
             // closes in faster before that.
             timeElapsed += Time.deltaTime / SlideTime;
             // Moves this door to the target , if its not at the target position already
-            this.transform.position = Vector3.Slerp(transform.position, SlideTarget.transform.position, timeElapsed);
+            this.transform.position = Vector3.Lerp(transform.position, SlideTarget.transform.position, timeElapsed);
             // Intensity rises by SpotlightFinalIntensity each second, so it reaches that value
-            // after one second of opening.
-            this.Spotlight.intensity += SpotlightFinalIntensity * Time.deltaTime;
+            // after one second of opening and stays there.
+            this.Spotlight.intensity = Mathf.Min(this.Spotlight.intensity + SpotlightFinalIntensity * Time.deltaTime, SpotlightFinalIntensity);
            
         }
     }

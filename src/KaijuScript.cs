@@ -52,7 +52,6 @@ public class KaijuScript : MonoBehaviour
             // While in the Dino Attack state, the dino takes no weapon damage.
             if (!anim.GetCurrentAnimatorStateInfo(0).IsName("Dino Attack"))
             {
-                EventManager.TriggerEvent<KaijuHurtEvent, Vector3>(transform.position);
                 takeDamage(20);
             }
 
@@ -72,9 +71,9 @@ public class KaijuScript : MonoBehaviour
                 other.gameObject.GetComponent<HealthFlaskController>().Collect();
             }
         }
-        // Tests for exactly zero after every contact. Starting from 100, five unblocked hits of 20
-        // reach 0.
-        if(currentHealth == 0)
+        // Tests for exactly zero after every contact, once per death. Starting from 100, five
+        // unblocked hits of 20 reach 0.
+        if(currentHealth == 0 && !anim.GetBool("isDead"))
         {
             EventManager.TriggerEvent<KaijuDiesEvent, Vector3>(transform.position);
             GameOverTextObject.SetActive(true);
@@ -99,7 +98,7 @@ public class KaijuScript : MonoBehaviour
     void addHealth(int points)
     {
         EventManager.TriggerEvent<KaijuGainLifeEvent, Vector3>(transform.position);
-        currentHealth += points;
+        currentHealth = Mathf.Min(currentHealth + points, maxHealth);
         healthBar.SetHealth(currentHealth);
     }
    

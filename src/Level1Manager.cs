@@ -34,8 +34,8 @@ public class Level1Manager : LevelManager
     private ArrayList additionalHints;
     
     /// <summary>
-    /// Keyboard tips are shown first whatever scheme is reported. They change only when onChange
-    /// later reports another scheme name.
+    /// The tips follow the scheme in use: controller tips for "Gamepad", else keyboard tips. They
+    /// change when onChange later reports another scheme name.
     /// </summary>
     void Awake()
     {
@@ -43,8 +43,13 @@ public class Level1Manager : LevelManager
         controlScheme = input.currentControlScheme;
         ObjectiveManager.AddObjective("Find an exit!");
         InputUser.onChange += onInputDeviceChange;
-        Controls = keyboardButtons;
+        Controls = "Gamepad".Equals(controlScheme) ? controllerButtons : keyboardButtons;
         UpdateHints();
+    }
+
+    void OnDestroy()
+    {
+        InputUser.onChange -= onInputDeviceChange;
     }
     
     /// <summary>

@@ -33,9 +33,14 @@ public class Level2Manager : LevelManager
         controlScheme = input.currentControlScheme;
         ObjectiveManager.AddObjective("Find an exit!");
         InputUser.onChange += onInputDeviceChange;
-        // Keyboard tips are shown first. Only a later scheme change swaps them.
-        Controls = keyboardButtons;
+        // The tips follow the scheme in use; a later scheme change swaps them.
+        Controls = "Gamepad".Equals(controlScheme) ? controllerButtons : keyboardButtons;
         UpdateHints();
+    }
+
+    void OnDestroy()
+    {
+        InputUser.onChange -= onInputDeviceChange;
     }
 
     void onInputDeviceChange(InputUser user, InputUserChange change, InputDevice device)

@@ -1,6 +1,6 @@
 /*
  * Bobs an object vertically. Start picks a random speed between -1 and 1 units per second, and
- * FixedUpdate reverses it whenever the world height goes beyond ±3.
+ * FixedUpdate reverses it whenever it heads further beyond a world height of ±3.
  */
 using UnityEngine;
 
@@ -15,7 +15,7 @@ public class Lifter : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (Mathf.Abs(transform.position.y) > 3f)
+        if (Mathf.Abs(transform.position.y) > 3f && transform.position.y * yTranslation > 0)
         {
             yTranslation = -1*yTranslation;
 

@@ -73,7 +73,9 @@ public class MonsterAI : MonoBehaviour,  PlayerCollisionDelegate, SwordCollision
 				switch (this.aiTargetState) {
 				case AITargetState.CheckPoint:
 					this.incrementCheckPointCounter ();
-					navMeshAgent.destination = this.currentCheckPoints [this.checkPointCounter].transform.position;
+					if (this.currentCheckPoints.Length > this.checkPointCounter) {
+						navMeshAgent.destination = this.currentCheckPoints [this.checkPointCounter].transform.position;
+					}
 					break;
 				}
 			}

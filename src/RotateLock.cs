@@ -24,7 +24,7 @@ public class RotateLock : MonoBehaviour
             if (rotate)
             {
                 float toRotate = 90 * Time.deltaTime;
-                transform.Rotate(transform.forward, toRotate);
+                transform.Rotate(Vector3.forward, toRotate);
                 rotated += toRotate;
 
             }

@@ -18,7 +18,7 @@ public class SlidingDoorPlaySound : MonoBehaviour
         
         // Only mostly vertical motion counts; a horizontal jump of a unit or more between frames
         // raises no sound.
-        if ( current.y > lastPos.y && Mathf.Abs(lastPos.x - current.x) < threshHold && Mathf.Abs(lastPos.z - current.z) < threshHold)
+        if ( movingUp != true && current.y > lastPos.y && Mathf.Abs(lastPos.x - current.x) < threshHold && Mathf.Abs(lastPos.z - current.z) < threshHold)
         {
             movingUp = true;
             EventManager
@@ -26,7 +26,7 @@ public class SlidingDoorPlaySound : MonoBehaviour
        
 
         } 
-        else if ( current.y < lastPos.y && Mathf.Abs(lastPos.x - current.x) < threshHold && Mathf.Abs(lastPos.z - current.z) < threshHold ) {
+        else if ( movingUp != false && current.y < lastPos.y && Mathf.Abs(lastPos.x - current.x) < threshHold && Mathf.Abs(lastPos.z - current.z) < threshHold ) {
             movingUp = false;
             EventManager
                .TriggerEvent<Level1DoorSlamEvent, Vector3>(transform.position);
@@ -35,7 +35,8 @@ public class SlidingDoorPlaySound : MonoBehaviour
 
         }
 
-        // Position is compared frame to frame, so the event fires every frame the door moves.
+        // Position is compared frame to frame, and the event fires once each time the door turns
+        // up or down.
         lastPos = current;
 
     }

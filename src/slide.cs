@@ -12,7 +12,7 @@ public class slide : MonoBehaviour
 
             // With deltaTime as the factor the object eases toward the anchor height and only ever
             // moves down.
-            transform.position = Vector3.Slerp(transform.position, newY, Time.deltaTime );
+            transform.position = Vector3.Lerp(transform.position, newY, Time.deltaTime );
         }
         
     }

@@ -68,23 +68,6 @@ namespace UnityEngine
             return distance <= maxDistanceDelta || distance == 0 ? target : current + toTarget / distance * maxDistanceDelta;
         }
 
-        /// <summary>Turns a's direction toward b's and lerps the length.</summary>
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float lengthA = a.magnitude, lengthB = b.magnitude;
-            if (lengthA < 1e-5f || lengthB < 1e-5f)
-            {
-                return Lerp(a, b, t);
-            }
-            Vector3 from = a / lengthA, to = b / lengthB;
-            float angle = MathF.Acos(Mathf.Clamp(Dot(from, to), -1, 1));
-            Vector3 direction = angle < 1e-4f
-                ? Lerp(from, to, t).normalized
-                : (from * MathF.Sin((1 - t) * angle) + to * MathF.Sin(t * angle)) / MathF.Sin(angle);
-            return direction * (lengthA + (lengthB - lengthA) * t);
-        }
-
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
@@ -191,6 +174,8 @@ namespace UnityEngine
         public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => Clamp(value, 0, 1);
+        public static float Min(float a, float b) => MathF.Min(a, b);
+        public static int Min(int a, int b) => Math.Min(a, b);
     }
 
     public struct Color

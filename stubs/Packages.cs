@@ -90,11 +90,14 @@ namespace UnityEngine.InputSystem
 
     public class PlayerInput : Behaviour
     {
-        public string currentControlScheme { get; private set; } = "Keyboard&Mouse";
+        // The devices outlive a scene, so a new PlayerInput starts on the scheme last in use.
+        static string schemeInUse = "Keyboard&Mouse";
+
+        public string currentControlScheme { get; private set; } = schemeInUse;
 
         public bool SwitchCurrentControlScheme(string controlScheme, params InputDevice[] devices)
         {
-            currentControlScheme = controlScheme;
+            currentControlScheme = schemeInUse = controlScheme;
             InputUser.RaiseChange(new InputUser { controlScheme = new InputControlScheme(controlScheme) },
                 InputUserChange.ControlSchemeChanged, devices.FirstOrDefault());
             return true;

@@ -76,6 +76,9 @@ public class CombatTests
         Play.Run("place Player 30 1 30", "wait 0.1");
         Assert.Equal(MonsterAI.AITargetState.CheckPoint, monster.aiTargetState);
         Assert.True(agent.destination == Play.Object("CheckPoint3").transform.position);
+        // With no checkpoints left it stays where it arrives.
+        monster.currentCheckPoints = new GameObject[0];
+        Play.Run("wait 3");
     }
 
     [Fact]

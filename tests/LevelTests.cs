@@ -29,6 +29,7 @@ public class LevelTests
         Assert.Contains("CoinAudio", collected);
         Assert.Contains("Coins collected: 0/3", collected);
         Assert.True(Play.Object("Coin1") == null);
+        Assert.Equal(100, Play.Get<KaijuScript>("Player").currentHealth);
         Play.Run("wait 2.1");
         Assert.Equal(0.3f, exit.localScale.x, 3);
         Transform coin2 = Play.Object("Coin2").transform;
@@ -37,6 +38,9 @@ public class LevelTests
         Assert.Equal((spin + 45) % 360, coin2.rotation.eulerAngles.z, 1);
         Play.Run("trigger enter Player Coin2", "trigger enter Player Coin3");
         Assert.DoesNotContain("Coins collected", Play.Run("wait 0.02"));
+        // Coins taken while the exit still eases each add their step.
+        Play.Run("wait 2.1");
+        Assert.Equal(0.7f, exit.localScale.x, 3);
     }
 
     [Fact]
@@ -68,7 +72,7 @@ public class LevelTests
         Light spotlight = Play.Get<Light>("Spotlight");
         Assert.Equal(0f, spotlight.intensity);
         Play.Run("trigger enter Player HiddenButton", "wait 5");
-        Assert.True(spotlight.intensity > 0);
+        Assert.Equal(Play.Get<HiddenDoorController>("HiddenDoor").SpotlightFinalIntensity, spotlight.intensity);
         Assert.True(Play.Object("HiddenDoor").transform.position == Play.Object("HiddenDoorTarget").transform.position);
     }
 
@@ -81,6 +85,11 @@ public class LevelTests
         string gamepad = Play.Run("PauseMenu");
         Assert.Contains("Looking - Right Stick", gamepad);
         Assert.DoesNotContain("Walking - WASD", gamepad);
+        // A level started on the gamepad shows its tips.
+        Play.Start("Level-2");
+        Assert.Contains("Looking - Right Stick", Play.Run("PauseMenu"));
+        Play.Start("Level-1");
+        Assert.Contains("Looking - Right Stick", Play.Run("PauseMenu"));
         string keyboard = Play.Run("scheme Keyboard&Mouse");
         Assert.Contains("Walking - WASD", keyboard);
         Assert.DoesNotContain("Left Stick", keyboard);

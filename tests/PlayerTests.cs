@@ -77,10 +77,13 @@ public class PlayerTests
         Play.Run("collision exit MotionDino FloorBottom");
         Assert.Contains("kaijuLandsAudio", Play.Run("collision stay MotionDino FloorBottom"));
 
+        Play.Object("PlaygroundDino").transform.rotation = Quaternion.Euler(0, 90, 0);
         Play.Run("Move 1 0 PlaygroundDino", "Fire 1 PlaygroundDino", "wait 0.1");
         Animator playground = Play.Get<Animator>("PlaygroundDino");
         Assert.Equal(1f, playground.GetFloat("velx"));
         Assert.True(playground.GetBool("isAttacking"));
+        Play.Run("Move 0 0 PlaygroundDino", "wait 0.1");
+        Assert.Equal(0f, playground.GetFloat("velx"));
 
         Vector3 ballStart = Play.Object("Ball").transform.position;
         Assert.Contains("kaijuFootstepAudio", Play.Run("Move 0 1 Ball"));

@@ -93,9 +93,11 @@ public class WorldTests
         Assert.True(slider.position == Play.Object("Stop2").transform.position);
         Assert.InRange(Play.Object("SlideBlock").transform.position.y, 1f, 2f);
 
-        Assert.Contains("StopperSlidingAudio", Play.Run("collision enter Stopper Cart"));
         Transform lockTransform = Play.Object("Lock").transform;
+        lockTransform.rotation = Quaternion.Euler(0, 90, 0);
+        Assert.Contains("StopperSlidingAudio", Play.Run("collision enter Stopper Cart"));
         Play.Run("wait 1.1");
+        Assert.True(Vector3.Dot(lockTransform.forward, Vector3.right) > 0.99f);
         float turned = (float)(System.Math.Acos(Vector3.Dot(Vector3.up, lockTransform.up)) * 180 / System.Math.PI);
         Assert.InRange(turned, 89f, 93f);
 
