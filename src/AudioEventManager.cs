@@ -150,7 +150,7 @@ public class AudioEventManager : MonoBehaviour
             // Once the cached object destroys itself after finishing, Unity's null check returns
             // true and a new one is created.
             if(plantRustle == null) {
-            plantRustle = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            plantRustle = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             plantRustle.audioSrc.clip = plantRustleAudio;
             // Full volume within 5 units, attenuating out to 100 units.
             plantRustle.audioSrc.minDistance = 5f;
@@ -170,7 +170,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (kaijuHurtAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = kaijuHurtAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -182,7 +182,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (KaijuAttackAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = KaijuAttackAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -194,7 +194,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (kaijuGainLifeAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = kaijuGainLifeAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -209,7 +209,7 @@ public class AudioEventManager : MonoBehaviour
         if (StopperSlidingAudio)
         {
             if(StopperSliding == null) {
-            StopperSliding = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            StopperSliding = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             StopperSliding.audioSrc.clip = StopperSlidingAudio;
             StopperSliding.audioSrc.minDistance = 5f;
             StopperSliding.audioSrc.maxDistance = 100f;  
@@ -225,7 +225,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (DogHurtAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = DogHurtAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -237,7 +237,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (DogDeathAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = DogDeathAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -249,7 +249,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (ButtonPressAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = ButtonPressAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -261,7 +261,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (FlappingWingsAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = FlappingWingsAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -273,7 +273,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (VictoryAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = VictoryAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -285,7 +285,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (WorldTiltAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = WorldTiltAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -302,7 +302,7 @@ public class AudioEventManager : MonoBehaviour
         if (Level1DoorSlamAudio)
         {
             if(level1DoorSlam == null) {
-            level1DoorSlam = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            level1DoorSlam = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             level1DoorSlam.audioSrc.clip = Level1DoorSlamAudio;
             level1DoorSlam.audioSrc.minDistance = 1f;
             level1DoorSlam.audioSrc.maxDistance = 1f;  
@@ -318,7 +318,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (CoinAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = CoinAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -330,7 +330,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (kaijuDiesAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = kaijuDiesAudio;
             soundObj.audioSrc.minDistance = 5f;
             soundObj.audioSrc.maxDistance = 100f;  
@@ -344,7 +344,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (kaijuSpawnAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = kaijuSpawnAudio;
             soundObj.audioSrc.volume = 0.6f;
             soundObj.audioSrc.minDistance = 5f;
@@ -357,7 +357,7 @@ public class AudioEventManager : MonoBehaviour
     {
         if (kaijuLandsAudio)
         {
-            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity) as EventSound3D;
+            EventSound3D soundObj = Instantiate(eventSound3DPrefab, worldPos, Quaternion.identity);
             soundObj.audioSrc.clip = kaijuLandsAudio;
             soundObj.audioSrc.volume = 0.6f;
             soundObj.audioSrc.minDistance = 5f;
@@ -375,7 +375,7 @@ public class AudioEventManager : MonoBehaviour
         if (kaijuFootstepAudio)
         {
             if(footSteps == null) {
-                footSteps = Instantiate(eventSound3DPrefab, pos, Quaternion.identity) as EventSound3D;
+                footSteps = Instantiate(eventSound3DPrefab, pos, Quaternion.identity);
                 footSteps.audioSrc.clip = kaijuFootstepAudio;
                 footSteps.audioSrc.minDistance = 5f;
                 footSteps.audioSrc.maxDistance = 100f; 
