@@ -113,8 +113,7 @@ public class MonsterAI : MonoBehaviour,  PlayerCollisionDelegate, SwordCollision
 
             if (NavMesh.SamplePosition(newPosition, out hit, distance, NavMesh.AllAreas))
             {
-                Vector3 finalPosition = new Vector3(hit.position.x, hit.position.y, hit.position.z);
-                this.navMeshAgent.destination = finalPosition;
+                this.navMeshAgent.destination = hit.position;
 
             }
             else
