@@ -25,7 +25,7 @@ public class AudioEventManager : MonoBehaviour
     public AudioClip WorldTiltAudio;
     public AudioClip Level1DoorSlamAudio;
     public AudioClip CoinAudio;
-    private UnityAction<Vector3> plantAudioListner;
+    private UnityAction<Vector3> plantAudioListener;
     private UnityAction<Vector3> CoinEventListener;
     private UnityAction<Vector3> kaijuFootstepEventListener;
     private UnityAction<Vector3> kaijuLandsEventListener;
@@ -73,7 +73,7 @@ public class AudioEventManager : MonoBehaviour
         VictoryEventListener = new UnityAction<Vector3>(VictoryEventHandler);
         WorldTiltEventListener = new UnityAction<Vector3>(WorldTiltEventHandler);
         Level1DoorSlamEventListener = new UnityAction<Vector3>(Level1DoorSlamEventHandler);
-        plantAudioListner = new UnityAction<Vector3>(PlantRustleHandler);
+        plantAudioListener = new UnityAction<Vector3>(PlantRustleHandler);
         
         
     }
@@ -90,7 +90,7 @@ public class AudioEventManager : MonoBehaviour
     void OnEnable()
     {
         try{
-            EventManager.StartListening<PlantRustleEvent, Vector3> (plantAudioListner);
+            EventManager.StartListening<PlantRustleEvent, Vector3> (plantAudioListener);
             EventManager.StartListening<KaijuHurtEvent, Vector3> (kaijuHurtEventListener);
             EventManager.StartListening<KaijuGainLifeEvent, Vector3> (kaijuGainLifeEventListener);
             EventManager.StartListening<KaijuFootstepEvent, Vector3> (kaijuFootstepEventListener);
@@ -119,7 +119,7 @@ public class AudioEventManager : MonoBehaviour
     /// events.
     /// </summary>
     void OnDisable () {
-        EventManager.StopListening<PlantRustleEvent, Vector3> (plantAudioListner);
+        EventManager.StopListening<PlantRustleEvent, Vector3> (plantAudioListener);
         EventManager.StopListening<KaijuHurtEvent, Vector3> (kaijuHurtEventListener);
         EventManager.StopListening<KaijuGainLifeEvent, Vector3> (kaijuGainLifeEventListener);
         EventManager.StopListening<KaijuFootstepEvent, Vector3> (kaijuFootstepEventListener);

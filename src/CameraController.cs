@@ -25,9 +25,9 @@ public class CameraController : MonoBehaviour
     /// <summary>
     /// x input orbits around world up; y input tilts around the camera's right axis.
     /// </summary>
-    public void AdjustOffset(Vector2 adjustement){
-        adjustLookXOffset(adjustement.x);
-        adjustLookYOffset(adjustement.y);
+    public void AdjustOffset(Vector2 adjustment){
+        adjustLookXOffset(adjustment.x);
+        adjustLookYOffset(adjustment.y);
     }
 
     void adjustLookXOffset(float lookX)

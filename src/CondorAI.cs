@@ -138,13 +138,13 @@ public class CondorAI : MonoBehaviour, PlayerCollisionDelegate
         {
             PlayerVelocityReporter playerVelocity = this.player.GetComponent<PlayerVelocityReporter>();
 
-            this.setPredictedPopsition(this.player.transform.position, playerVelocity.rawVelocity);
+            this.setPredictedPosition(this.player.transform.position, playerVelocity.rawVelocity);
 
             animator.SetBool("ChasingPlayer", true);
         }
     }
 
-    void setPredictedPopsition (Vector3 position, Vector3 rawVelocity) {
+    void setPredictedPosition (Vector3 position, Vector3 rawVelocity) {
         float time = Vector3.Distance(position, this.transform.position) / this.chaseSpeedMulitplier;
 
         Vector3 predictedPosition = position + time * rawVelocity;

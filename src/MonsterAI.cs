@@ -103,7 +103,7 @@ public class MonsterAI : MonoBehaviour,  PlayerCollisionDelegate, SwordCollision
     /// s, so a velocity of (1,0,0) aims 2 units ahead. The point snaps to the nearest NavMesh point
     /// within that distance, or is used raw if none is found.
     /// </summary>
-    private void setPredictedPopsition(Vector3 position, Vector3 rawVelocity) {
+    private void setPredictedPosition(Vector3 position, Vector3 rawVelocity) {
         try
         {
             float distance = Vector3.Distance(position, this.navMeshAgent.transform.position);
@@ -136,7 +136,7 @@ public class MonsterAI : MonoBehaviour,  PlayerCollisionDelegate, SwordCollision
         {
             // The player object must carry a PlayerVelocityReporter.
             PlayerVelocityReporter velocityReporter = player.GetComponent<PlayerVelocityReporter>();
-            this.setPredictedPopsition(this.player.transform.position, velocityReporter.rawVelocity);
+            this.setPredictedPosition(this.player.transform.position, velocityReporter.rawVelocity);
         }
     }
 

@@ -4,7 +4,7 @@ public class Rotator : MonoBehaviour
 {
     public bool Translate = true;
     float xTranslation;
-    float zTranslaiton;
+    float zTranslation;
     // Start is called before the first frame update
     void Start()
     {
@@ -13,7 +13,7 @@ public class Rotator : MonoBehaviour
         var translation = Random.insideUnitCircle;
 
         this.xTranslation = translation.x;
-        this.zTranslaiton = translation.y;
+        this.zTranslation = translation.y;
     }
 
     // Update is called once per frame
@@ -24,7 +24,7 @@ public class Rotator : MonoBehaviour
         if ( Translate)
         {
 
-            transform.Translate( new Vector3(xTranslation, 0, zTranslaiton) * Time.deltaTime, Space.World);
+            transform.Translate( new Vector3(xTranslation, 0, zTranslation) * Time.deltaTime, Space.World);
         }
 
         
@@ -35,6 +35,6 @@ public class Rotator : MonoBehaviour
         // Negating both components reverses the drift; Wall sends this message when a pickup
         // enters its trigger.
         this.xTranslation *= -1;
-        this.zTranslaiton *= -1;
+        this.zTranslation *= -1;
     }
 }
